@@ -46,12 +46,23 @@ public class Garage : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Writes the cars' names to PlayerCar0..n-1 and clears slot n, so that UpdateInfo stops there.
+    /// </summary>
     public static void Store(Garage garage)
     {
+        for (int i = 0; i < garage.cars.Count; i++)
+        {
+            PlayerPrefs.SetString("PlayerCar" + i, garage.cars[i].name);
+        }
+        PlayerPrefs.DeleteKey("PlayerCar" + garage.cars.Count);
+        PlayerPrefs.Save();
     }
 
     public static Garage Restore()
     {
-        return null;
+        Garage garage = new GameObject("Garage").AddComponent<Garage>();
+        garage.UpdateInfo();
+        return garage;
     }
 }

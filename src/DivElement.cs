@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks the children that a HorizontalContainer lays out.
+public class DivElement : MonoBehaviour
+{
+}

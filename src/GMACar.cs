@@ -1,0 +1,5 @@
+public class GMACar
+{
+    public string name;
+    public int carID;
+}

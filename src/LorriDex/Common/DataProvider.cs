@@ -1,0 +1,9 @@
+namespace LorriDex.Common
+{
+    public class DataProvider
+    {
+        public delegate float Provider();
+
+        public Provider GetData;
+    }
+}

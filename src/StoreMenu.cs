@@ -1,0 +1,9 @@
+using LorriDex.Common;
+
+public class StoreMenu : IMenu
+{
+    public override string GetName()
+    {
+        return "StoreMenu";
+    }
+}
