@@ -31,11 +31,7 @@ namespace UnityEngine
         public static void DestroyImmediate(Object o) { if (o != null) o.DestroyNow(); }
         internal virtual void DestroyNow() { destroyed = true; }
 
-        public static void DontDestroyOnLoad(Object o)
-        {
-            GameObject go = o as GameObject ?? ((Component)o).gameObject;
-            go.kept = true;
-        }
+        public static void DontDestroyOnLoad(Object o) { ((GameObject)o).kept = true; }
 
         // Active scene objects only.
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -108,8 +104,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + method + " has no receiver!");
         }
-
-        public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 
         internal override void DestroyNow()
         {
@@ -293,7 +287,7 @@ namespace UnityEngine
         public static void Save() { File.WriteAllLines(path, Values.Select(kv => kv.Key + "\t" + kv.Value)); }
     }
 
-    public class AudioListener : Component
+    public class AudioListener
     {
         public static float volume = 1;
     }
@@ -401,7 +395,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
     public class ExecuteInEditModeAttribute : Attribute
     {
     }

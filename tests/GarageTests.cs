@@ -37,6 +37,7 @@ public class GarageTests : SceneTest
         Slots("Roadster", "Coupe", "Pickup", "Rally");
         Garage garage = new GameObject("Garage").AddComponent<Garage>();
         garage.cars = new List<GMACar> { CarManager.Instance().GetCar("Rally"), CarManager.Instance().GetCar("Coupe"), CarManager.Instance().GetCar("Pickup") };
+        File.Delete("PlayerPrefs.txt");
         Garage.Store(garage);
         Assert.Contains("PlayerCar2\tPickup", File.ReadAllText("PlayerPrefs.txt"));
         Assert.Equal(new[] { "Rally:1", "Coupe:2", "Pickup:3" }, Cars(Garage.Restore()));

@@ -97,14 +97,14 @@ public class MenuTests : SceneTest
             var menus = Menus();
             MenuManager.Instance().ShowMenu("PlayerMenu");
             SceneLoader.Load(level);
-            EngineLoop.RunFrames(30);
+            EngineLoop.RunFrames(29);
             Assert.Equal("PlayerMenu", Shown(menus));
-            EngineLoop.RunFrames(10);
+            EngineLoop.RunFrames(11);
             Assert.Equal("LoadingMenu", Shown(menus));
             Text progress = menus["LoadingMenu"].GetComponent<LoadingMenu>().progress;
-            int before = int.Parse(progress.text.TrimEnd('%'));
+            Assert.InRange(int.Parse(progress.text.TrimEnd('%')), 60, 66);
             EngineLoop.RunFrames(10);
-            Assert.InRange(int.Parse(progress.text.TrimEnd('%')), before + 1, 99);
+            Assert.InRange(int.Parse(progress.text.TrimEnd('%')), 77, 83);
             EngineLoop.RunFrames(15);
             Assert.True(menus["LoadingMenu"] == null);
             Assert.Equal(level, level is string ? Application.loadedLevelName : Application.loadedLevel);

@@ -17,7 +17,7 @@ namespace LorriDex.Common
         public void TriggerEvent(string name)
         {
             foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
-                go.SendMessage(name, SendMessageOptions.DontRequireReceiver);
+                go.SendMessage(name, null, SendMessageOptions.DontRequireReceiver);
         }
     }
 }
