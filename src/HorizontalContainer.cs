@@ -90,7 +90,8 @@ public class HorizontalContainer : MonoBehaviour
     {
         for (int i = 0; i < children.Count; i++)
         {
-            DestroyImmediate(children[i].gameObject);
+            if (children[i] != null)
+                DestroyImmediate(children[i].gameObject);
         }
         children.Clear();
     }
@@ -106,7 +107,7 @@ public class HorizontalContainer : MonoBehaviour
         Vector2 pos = new Vector2(0, -padding);
         foreach (var vc in children)
         {
-            if (vc.gameObject.activeSelf == false)
+            if (vc == null || vc.gameObject.activeSelf == false)
                 continue;
             var child = vc;
             if (child == null || parent == null)

@@ -119,9 +119,21 @@ namespace UnityEngine
         }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        GameObject owner;
+
+        // Throws once destroyed, as in Unity.
+        public GameObject gameObject
+        {
+            get { if (destroyed) throw new MissingReferenceException("The " + GetType().Name + " has been destroyed"); return owner; }
+            internal set { owner = value; }
+        }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
@@ -130,7 +142,7 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             destroyed = true;
-            gameObject.components.Remove(this);
+            owner.components.Remove(this);
         }
     }
 

@@ -52,6 +52,11 @@ public class LayoutTests : SceneTest
         container.Recalculate();
         Assert.Equal(-10, third.anchoredPosition.y);
         Assert.Equal(65, rect.rect.height);
+        RectTransform gone = Child(container, 40);
+        container.Add(gone);
+        Object.DestroyImmediate(gone.gameObject);
+        container.Recalculate();
+        Assert.Equal(65, rect.rect.height);
         container.Clear();
         Assert.True(second == null && third == null && first != null);
     }
