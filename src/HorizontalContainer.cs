@@ -105,12 +105,11 @@ public class HorizontalContainer : MonoBehaviour
         
         RectTransform parent = transform as RectTransform;
         Vector2 pos = new Vector2(0, -padding);
-        foreach (var vc in children)
+        foreach (var child in children)
         {
-            if (vc == null || vc.gameObject.activeSelf == false)
+            if (child == null || child.gameObject.activeSelf == false)
                 continue;
-            var child = vc;
-            if (child == null || parent == null)
+            if (parent == null)
                 continue;
             // Turns the current anchors and offsets into offsets from a top-centre anchor, so the
             // child keeps its size when its anchors move.
