@@ -91,8 +91,7 @@ public class SceneLoader : MonoBehaviour
 
         while (!ao.isDone)
         {
-            float p = ao.progress;
-            progress = p;
+            progress = ao.progress;
 
             if (loadingMenuShowed == false)
             {
